@@ -19,7 +19,8 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject original, Transform parent)
         {
-            var copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
+            var copy = new GameObject(original.name) { tag = original.tag };
+            copy.SetActive(original.activeSelf);
             if (parent != null)
                 copy.transform.parent = parent;
             copy.transform.localPosition = original.transform.localPosition;
@@ -50,7 +51,7 @@ namespace UnityEngine
 
         internal readonly List<Component> components = new List<Component>();
         public string name, tag = "Untagged";
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
 
         public GameObject(string name)
         {
@@ -141,7 +142,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime = 0.02f;
+        public static float deltaTime => 0.02f;
     }
 
     public static class Random
