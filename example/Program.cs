@@ -148,8 +148,7 @@ public static class Host
         rocketBak.AddComponent<Collider2D>();
         rocketBak.AddComponent<MoneyDestroyer>();
         rocketBak.AddComponent<Rotation>();
-        UnityEngine.Object.Destroy(obstacle);
-        UnityEngine.Object.Destroy(rocketBak);
+        GameObject.sceneObjects.RemoveAll(o => o == obstacle || o == part || o == rocketBak);
         for (int i = 1; i <= 4; i++)
         {
             var generator = Make("Generator" + i, 1.5f * i - 3.75f, 6).AddComponent<GenerationObjects>();
@@ -160,7 +159,7 @@ public static class Host
         var spaces = Enumerable.Range(1, 4).Select(i =>
         {
             var picture = Make("SpaceImage" + i);
-            UnityEngine.Object.Destroy(picture);
+            GameObject.sceneObjects.Remove(picture);
             var space = Make("space" + i, parent: changer.gameObject, active: false);
             space.AddComponent<SpaceAnimation>().space = picture.transform;
             return space;

@@ -11,6 +11,8 @@ namespace UnityEngine
         // Copies the original's GameObject, its components (field values kept) and its children into the scene.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
+            if (((Component)(Object)original).gameObject.destroyed)
+                throw new System.ArgumentException("The object to instantiate has been destroyed.");
             var copy = Copy(((Component)(Object)original).gameObject, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -36,9 +38,10 @@ namespace UnityEngine
             return copy;
         }
 
-        // Takes the object and its children out of the scene.
+        // Takes the object and its children out of the scene for good.
         public static void Destroy(GameObject obj)
         {
+            obj.destroyed = true;
             GameObject.sceneObjects.Remove(obj);
             foreach (var child in obj.transform.children)
                 Destroy(child.gameObject);
@@ -51,6 +54,7 @@ namespace UnityEngine
 
         internal readonly List<Component> components = new List<Component>();
         public string name, tag = "Untagged";
+        internal bool destroyed;
         public bool activeSelf { get; private set; } = true;
 
         public GameObject(string name)
@@ -82,7 +86,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        public Transform transform => gameObject.destroyed ? throw new System.InvalidOperationException("The object has been destroyed.") : gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 

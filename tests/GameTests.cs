@@ -117,7 +117,8 @@ public class GameTests
             && o.transform.position.x == GameObject.Find("Generator" + i).transform.position.x && (o.tag == "Clone" + i || o.tag == (i == 1 ? "BonusObj" : "BonusObj" + i)))).ToArray();
         var first = Falling();
         Assert.All(first, o => Assert.Equal(5.94f, o.transform.position.y, 3));
-        Host.Run("wait 205");
+        GameObject.Find("Rocket").transform.position = new Vector3(0, 20, 0);
+        Host.Run("wait 850");
         Assert.All(first, o => Assert.False(o.activeInHierarchy));
         Assert.All(Falling(), o => Assert.InRange(o.transform.position.y, 0f, 6f));
     }

@@ -4,6 +4,8 @@ public class GenerationObjects : MonoBehaviour
 {
     public Transform  obj, BonusObj;
 
+    Transform clone, BonusClone;
+
     public int Speed = 3;
 
     GameObject DestroyObj;
@@ -23,20 +25,20 @@ public class GenerationObjects : MonoBehaviour
                 switch(gameObject.name)
                 {
                     case "Generator1":
-                        obj = Instantiate(obj, transform.position, transform.rotation);
-                        obj.gameObject.tag = "Clone1";
+                        clone = Instantiate(obj, transform.position, transform.rotation);
+                        clone.gameObject.tag = "Clone1";
                         break;
                     case "Generator2":
-                        obj = Instantiate(obj, transform.position, transform.rotation);
-                        obj.gameObject.tag = "Clone2";
+                        clone = Instantiate(obj, transform.position, transform.rotation);
+                        clone.gameObject.tag = "Clone2";
                         break;
                     case "Generator3":
-                        obj = Instantiate(obj, transform.position, transform.rotation);
-                        obj.gameObject.tag = "Clone3";
+                        clone = Instantiate(obj, transform.position, transform.rotation);
+                        clone.gameObject.tag = "Clone3";
                         break;
                     case "Generator4":
-                        obj = Instantiate(obj, transform.position, transform.rotation);
-                        obj.gameObject.tag = "Clone4";
+                        clone = Instantiate(obj, transform.position, transform.rotation);
+                        clone.gameObject.tag = "Clone4";
                         break;
                 }
                 
@@ -46,20 +48,20 @@ public class GenerationObjects : MonoBehaviour
                 switch (gameObject.name)
                 {
                     case "Generator1":
-                        BonusObj = Instantiate(BonusObj, transform.position, transform.rotation);
-                        BonusObj.gameObject.tag = "BonusObj";
+                        BonusClone = Instantiate(BonusObj, transform.position, transform.rotation);
+                        BonusClone.gameObject.tag = "BonusObj";
                         break;
                     case "Generator2":
-                        BonusObj = Instantiate(BonusObj, transform.position, transform.rotation);
-                        BonusObj.gameObject.tag = "BonusObj2";
+                        BonusClone = Instantiate(BonusObj, transform.position, transform.rotation);
+                        BonusClone.gameObject.tag = "BonusObj2";
                         break;
                     case "Generator3":
-                        BonusObj = Instantiate(BonusObj, transform.position, transform.rotation);
-                        BonusObj.gameObject.tag = "BonusObj3";
+                        BonusClone = Instantiate(BonusObj, transform.position, transform.rotation);
+                        BonusClone.gameObject.tag = "BonusObj3";
                         break;
                     case "Generator4":
-                        BonusObj = Instantiate(BonusObj, transform.position, transform.rotation);
-                        BonusObj.gameObject.tag = "BonusObj4";
+                        BonusClone = Instantiate(BonusObj, transform.position, transform.rotation);
+                        BonusClone.gameObject.tag = "BonusObj4";
                         break;
                 }
                 
@@ -72,14 +74,14 @@ public class GenerationObjects : MonoBehaviour
 
         if (!bonuscreated)
         {
-            obj.transform.Translate(Vector2.down * Time.deltaTime * Speed);
+            clone.transform.Translate(Vector2.down * Time.deltaTime * Speed);
         }
         else
         {
-            BonusObj.transform.Translate(Vector2.down * Time.deltaTime * Speed);
+            BonusClone.transform.Translate(Vector2.down * Time.deltaTime * Speed);
         }
 
-        if (obj.transform.position.y <= -6f && !bonuscreated)
+        if (!bonuscreated && clone.transform.position.y <= -6f)
             {
                 switch (gameObject.name)
                 {
@@ -101,7 +103,7 @@ public class GenerationObjects : MonoBehaviour
                         break;
                 }
             }
-        if (BonusObj.transform.position.y <= -6f && bonuscreated)
+        if (bonuscreated && BonusClone.transform.position.y <= -6f)
             {
                 switch (gameObject.name)
                 {

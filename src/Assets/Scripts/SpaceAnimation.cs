@@ -4,6 +4,8 @@ public class SpaceAnimation : MonoBehaviour
 {
     public Transform space;
 
+    Transform clone;
+
     public int Speed = 1;
 
     bool destroy = true;
@@ -12,17 +14,17 @@ public class SpaceAnimation : MonoBehaviour
     {
         if (destroy)
         {
-            space = Instantiate(space, transform.position, transform.rotation);
-            space.gameObject.tag = "Space";
+            clone = Instantiate(space, transform.position, transform.rotation);
+            clone.gameObject.tag = "Space";
             destroy = false;
         }
 
         if (!destroy)
         {
-            space.transform.Translate(Vector2.down * Time.deltaTime * Speed);
+            clone.transform.Translate(Vector2.down * Time.deltaTime * Speed);
         }
 
-        if (space.transform.position.y < -8)
+        if (clone.transform.position.y < -8)
         {
             Destroy(GameObject.FindWithTag("Space"));
             destroy = true;
