@@ -11,9 +11,10 @@ namespace UnityEngine
         // Copies the original's GameObject, its components (field values kept) and its children into the scene.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            if (((Component)(Object)original).gameObject.destroyed)
+            var source = ((Component)(Object)original).gameObject;
+            if (source.destroyed)
                 throw new System.ArgumentException("The object to instantiate has been destroyed.");
-            var copy = Copy(((Component)(Object)original).gameObject, null);
+            var copy = Copy(source, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy.GetComponent<T>();
