@@ -12,10 +12,10 @@ public class GetText : MonoBehaviour
                 GetComponent<Text>().text = "RocketBaks: " + PlayerPrefs.GetInt("Money").ToString();
                 break;
             case "Money":
-                GetComponent<Text>().text = "RocketBaks: " + @PlayerPrefs.GetInt("CurMoney");
+                GetComponent<Text>().text = "RocketBaks: " + PlayerPrefs.GetInt("CurMoney");
                 break;
             case "Score":
-                GetComponent<Text>().text = "Score: " + PlayerPrefs.GetInt("CurScore") + " \n(Record: " + @PlayerPrefs.GetInt("Score") + ")";
+                GetComponent<Text>().text = "Score: " + PlayerPrefs.GetInt("CurScore") + " \n(Record: " + PlayerPrefs.GetInt("Score") + ")";
                 break;
             case "BuyText1":
                 if (PlayerPrefs.GetInt("Buy1") == 1)
